@@ -29,6 +29,7 @@ public class BikeRide : MonoBehaviour {
 		// Tripled so the sensitivity table's 0.2 to 0.6 becomes 0.6 to 1.8.
 		engine.sensitivity  = Upgrades.Sensetivities[PlayerPrefs.GetInt("SensetivityIndex")] * 3f;
 		gameOver = false;
+		playerCrashed = false;
 		gameManager = GameObject.FindObjectOfType<GameManager>();
 		
 		engineSound = gameObject.GetComponentInChildren<EngineSound>();

@@ -5,11 +5,7 @@ public struct Levels{
 	/// </summary>
 	public static int[] Rewards							= new int[]  {500,500,500,700,700,1000,1000,1000,1200,1200,1500,1500,1700,1700,1700,2000,2000,2000,2200,2200,2500,2500,2500,2500,2500,2800,2800,3000,3000,3000,3300,3300,3500,3500,3700,3700,4000,4300,4500,5000};
 	public static int[] CheckPoints						= new int[] {3,3,3,3,3,3,3,3,3,3,4,4,4,4,4,4,4,4,4,4,5,5,5,5,5,5,5,5,5,5,5,5,5,5,5,6,6,6,6,6};
-	/// <summary>
-	/// This table has 39 entries, one fewer than the others, so indexing it with the last level
-	/// index would throw.
-	/// </summary>
-	public static float[] CheckPointDistance			= new float[]{1,1,1,1,1,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,2,2,2,2,2,2,2,2,2,2,2,2,2,2,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f};
+	public static float[] CheckPointDistance			= new float[]{1,1,1,1,1,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,1.5f,2,2,2,2,2,2,2,2,2,2,2,2,2,2,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f,2.5f};
 	public static int[] CheckPointTime					= new int[] {50,45,45,40,40,25,25,25,25,25,23,23,23,23,23,22,22,20,20,20,19,19,19,18,18,18,17,17,17,17,16,16,16,16,16,15,15,15,15,15};
 	/// <summary>
 	/// Only the first four levels differ; from the fifth level on the start time is a flat 10.

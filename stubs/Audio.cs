@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public class AudioClip : Object {
-		public int frequency;
 		int length;
 		readonly Dictionary<int, float> data = new Dictionary<int, float>();
 
@@ -13,10 +12,9 @@ namespace UnityEngine {
 			get { return length; }
 		}
 
-		internal AudioClip(string name, int lengthSamples, int frequency) {
+		internal AudioClip(string name, int lengthSamples) {
 			this.name = name;
 			length = lengthSamples;
-			this.frequency = frequency;
 		}
 
 		public AudioClip() {
@@ -81,7 +79,7 @@ namespace UnityEngine {
 
 	public static class Resources {
 		public static Object Load(string path) {
-			return new AudioClip(path, 0, 44100);
+			return new AudioClip(path, 0);
 		}
 	}
 
@@ -99,7 +97,7 @@ namespace UnityEngine {
 		}
 
 		public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) {
-			clip = new AudioClip("Microphone", lengthSec * frequency, frequency);
+			clip = new AudioClip("Microphone", lengthSec * frequency);
 			position = 0;
 			recording = true;
 			looping = loop;

@@ -164,7 +164,7 @@ namespace UnityEngine {
 		/// has gone inactive.
 		/// </summary>
 		internal static void Activate(GameObject go, bool active) {
-			foreach(GameObject child in go.Subtree().Where(child => active ? child.activeInHierarchy : child.activeSelf).ToList()) {
+			foreach(GameObject child in go.Subtree(true).ToList()) {
 				foreach(MonoBehaviour behaviour in child.components.OfType<MonoBehaviour>().ToList()) {
 					if(active) {
 						Wake(behaviour);
@@ -219,7 +219,6 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		None = 0,
 		Escape = 27
 	}
 

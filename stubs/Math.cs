@@ -12,10 +12,6 @@ namespace UnityEngine {
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) {
 			return new Vector2(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t));
 		}
-
-		public override string ToString() {
-			return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")";
-		}
 	}
 
 	public struct Vector3 {
@@ -59,10 +55,6 @@ namespace UnityEngine {
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-
-		public override string ToString() {
-			return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
-		}
 	}
 
 	public struct Quaternion {
@@ -129,10 +121,6 @@ namespace UnityEngine {
 			var axis = new Vector3(q.x, q.y, q.z);
 			Vector3 t = 2 * Vector3.Cross(axis, v);
 			return v + q.w * t + Vector3.Cross(axis, t);
-		}
-
-		public override string ToString() {
-			return eulerAngles.ToString();
 		}
 	}
 

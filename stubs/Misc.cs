@@ -77,10 +77,6 @@ namespace UnityEngine {
 		public void SetBool(string name, bool value) {
 			bools[name] = value;
 		}
-
-		public bool GetBool(string name) {
-			return bools.ContainsKey(name) && bools[name];
-		}
 	}
 
 	public class MeshRenderer : Component {

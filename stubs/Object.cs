@@ -75,7 +75,9 @@ namespace UnityEngine {
 					Remap((Component)clone, map);
 				}
 			}
-			Host.Activate(copy, true);
+			if(copy.activeInHierarchy) {
+				Host.Activate(copy, true);
+			}
 			return copy;
 		}
 
@@ -201,14 +203,10 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// The first active object of that name.
+		/// This object and those below it; with activeOnly, not below a child that is inactive itself.
 		/// </summary>
-		public static GameObject Find(string name) {
-			return Host.objects.FirstOrDefault(go => go.activeInHierarchy && go.name == name);
-		}
-
-		internal IEnumerable<GameObject> Subtree() {
-			return new[] { this }.Concat(transform.children.ToList().SelectMany(child => child.gameObject.Subtree()));
+		internal IEnumerable<GameObject> Subtree(bool activeOnly = false) {
+			return new[] { this }.Concat(transform.children.ToList().Where(child => !activeOnly || child.gameObject.activeSelf).SelectMany(child => child.gameObject.Subtree(activeOnly)));
 		}
 	}
 

@@ -52,7 +52,6 @@ namespace UnityEngine {
 
 	public class Collision {
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	public struct RaycastHit {
@@ -110,8 +109,8 @@ namespace UnityEngine {
 						}
 					} else {
 						string message = entered ? "OnCollisionEnter" : "OnCollisionStay";
-						Send(a, message, new Collision { gameObject = b.gameObject, collider = b });
-						Send(b, message, new Collision { gameObject = a.gameObject, collider = a });
+						Send(a, message, new Collision { gameObject = b.gameObject });
+						Send(b, message, new Collision { gameObject = a.gameObject });
 					}
 				}
 			}

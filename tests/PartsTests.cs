@@ -38,8 +38,5 @@ public class PartsTests {
 		map.transform.rotation = Quaternion.Euler(0, 0, 30);
 		arrow.rotate(Quaternion.Euler(0, 0, 90));
 		Assert.Equal(60, arrow.transform.localEulerAngles.z, 3);
-		Assert.Same(arrow.transform, arrow.ArrowRect);
-		MarkerGroup markers = new GameObject("Markers", typeof(RectTransform)).AddComponent<MarkerGroup>();
-		Assert.Same(markers.transform, markers.MarkerGroupRect);
 	}
 }

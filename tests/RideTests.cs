@@ -74,7 +74,7 @@ public class RideTests {
 	}
 
 	[Fact]
-	public void CareerCrashFreezesTheBikeFiveSecondsThenItRidesOn () {
+	public void CareerCrashFreezesTheBikeFiveSecondsThenItRidesOnOrRestarts () {
 		Game.Start();
 		BikeRide ride = Game.Ride("1");
 		Scenes.Do("hold Speed 3");
@@ -90,6 +90,15 @@ public class RideTests {
 		Assert.False(BikeRide.playerCrashed);
 		Assert.True(ride.transform.position.z > z);
 		Assert.Same(ride.transform, ride.cameraKick.transform.parent);
+
+		Scenes.Do("hold Speed 3");
+		Game.Place(Game.Find<CarScript>(), 1, ride.transform.position.z + 100);
+		Scenes.Do("hold Speed 1");
+		Scenes.Do("key Escape");
+		Scenes.Do("click Restart");
+		ride = Game.Find<BikeRide>();
+		Scenes.Do("hold Speed 1");
+		Assert.True(ride.transform.position.z > 10);
 	}
 
 	[Fact]

@@ -39,14 +39,15 @@ public static class Scenes {
 	/// </summary>
 	public static string Do (string command) {
 		string[] words = command.Trim().Split(' ');
+		string all = string.Join(" ", words.Skip(1));
 		string name = string.Join(" ", words.Skip(1).Take(words.Length - 2));
 		string value = words.Last();
 		try {
 			switch(words[0]) {
 			case "click":
-				Button button = Find<Button>(string.Join(" ", words.Skip(1)));
+				Button button = Find<Button>(all);
 				if(!button) {
-					return "no button " + string.Join(" ", words.Skip(1));
+					return "no button " + all;
 				}
 				button.Press();
 				Step();

@@ -121,17 +121,13 @@ namespace UnityEngine {
 			building = true;
 			scenes[name]();
 			building = false;
-			foreach(GameObject go in objects.Skip(first).ToList()) {
-				if(go.activeInHierarchy) {
-					foreach(MonoBehaviour behaviour in go.components.OfType<MonoBehaviour>().ToList()) {
-						Wake(behaviour);
-					}
-				}
+			foreach(GameObject root in objects.Skip(first).Where(go => go.transform.parent == null && go.activeInHierarchy).ToList()) {
+				Activate(root, true);
 			}
 		}
 
 		static List<MonoBehaviour> Running() {
-			return objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
+			return Object.FindObjectsOfType<MonoBehaviour>().ToList();
 		}
 
 		static bool Runs(MonoBehaviour behaviour) {

@@ -150,7 +150,7 @@ namespace UnityEngine {
 		}
 
 		static List<Collider> Colliders() {
-			return Host.objects.SelectMany(go => go.components).OfType<Collider>().Where(c => c.live).ToList();
+			return Object.FindObjectsOfType<Collider>().Where(c => c.live).ToList();
 		}
 
 		static bool Overlap(Collider a, Collider b) {

@@ -100,12 +100,12 @@ public class AudioManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Pauses without changing the saved on/off setting.
+	/// Pauses without changing the saved on/off setting; music switched off stays paused.
 	/// </summary>
 	public void PauseBackgroundMusic(bool pause) {
 		if(pause) {
 			bgm.Pause();
-		} else {
+		} else if(bgmIsOn) {
 			bgm.UnPause();
 		}
 	}

@@ -111,13 +111,11 @@ public class CarScript : MonoBehaviour {
 				if(rightForwardSensor.colliderTag == "TrafficCar") {
 					ApplyBrake();
 				}
-				ApplyBrake();
 			} else if (currentLane > targetLane) {
 				leftForwardSensor.ReadSensor();
 				if(leftForwardSensor.colliderTag == "TrafficCar") {
 					ApplyBrake();
 				}
-				ApplyBrake();
 			}
 		}
 		

@@ -224,7 +224,7 @@ public class GameManager : MonoBehaviour {
 			{
 				highSpeedAward=highSpeedAward>(highSpeedTime*5)?(highSpeedTime*5):highSpeedAward+(Time.deltaTime*highSpeedTime);
 			}
-			totalAward=(int)distanceAward+(int)highSpeedAward;
+			totalAward=(int)distanceAward+(int)highSpeedAward+((gameMode==GameMode.Career&&levelComplete)?Levels.Rewards[currentLevel-1]:0);
 			if(total<totalAward)
 			{
 				total=total>totalAward?totalAward:total+(Time.deltaTime*totalAward/5);

@@ -18,7 +18,10 @@ public class MenuTests {
 		Assert.False(music.isPlaying);
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("volume_bgm"));
 		Assert.Equal(0, PlayerPrefs.GetInt("bgm_isOn"));
+		Game.Ride("Endless");
+		Assert.False(music.isPlaying);
 
+		Scenes.Do("click Menu");
 		Scenes.Do("set Music on");
 		Game.Ride("Endless");
 		Scenes.Do("key Escape");

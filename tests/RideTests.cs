@@ -14,6 +14,7 @@ public class RideTests {
 		Assert.Equal(2, PlayerPrefs.GetInt("unlocked"));
 		Assert.True(manager.nextButton.interactable);
 		Assert.Contains("Result Mission: YES", Scenes.Screen());
+		Assert.Contains("Award Total: " + VirtualBank.CurrentBalance, Scenes.Screen());
 
 		Scenes.Do("click Next");
 		Assert.Equal(2, GameManager.currentLevel);

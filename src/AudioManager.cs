@@ -50,8 +50,8 @@ public class AudioManager : MonoBehaviour {
 			}
 			
 			// Flags are stored as ints: 1 means on, anything else off.
-			manager.sfxIsOn = (PlayerPrefs.GetInt("sfx_isOn") == 1) ? true : false;
-			manager.bgmIsOn = (PlayerPrefs.GetInt("bgm_isOn") == 1) ? true : false;
+			manager.sfxIsOn = PlayerPrefs.GetInt("sfx_isOn") == 1;
+			manager.bgmIsOn = PlayerPrefs.GetInt("bgm_isOn") == 1;
 			
 			manager.sfxVolume = PlayerPrefs.GetFloat("volume_sfx");
 			manager.bgmVolume = PlayerPrefs.GetFloat("volume_bgm");

@@ -35,7 +35,7 @@ public class CameraKick : MonoBehaviour {
 		bikeCamera.SetActive(false);
 		transform.parent = null;
 		
-		GameObject newCrack = (GameObject)Instantiate(crack);
+		GameObject newCrack = Instantiate(crack);
 		Destroy(newCrack, 1.3f);
 		
 		gameObject.AddComponent<Rigidbody>();

@@ -54,8 +54,7 @@ public class CarScript : MonoBehaviour {
 		
 		// Range(0,5) returns 0 to 4; 0 also falls to the default, so Left is chosen twice as
 		// often.
-		int randomTemp = Random.Range(0,5);
-		switch(randomTemp)
+		switch(Random.Range(0,5))
 		{
 		case 1:
 			tempRoadLane = RoadLane.Left;
@@ -83,9 +82,7 @@ public class CarScript : MonoBehaviour {
 			break;
 		}
 		
-		Vector3 tempVector = new Vector3(tempX, yAxis ,transform.position.z);
-		
-		transform.position = tempVector;
+		transform.position = new Vector3(tempX, yAxis ,transform.position.z);
 		
 		currentX = targetX = transform.position.x;
 		

@@ -22,7 +22,7 @@ public class TrafficManager : MonoBehaviour
 				// defaults, 50 gives 80 to 120.
 				previousGap = zPos = Random.Range(previousGap + minGap, previousGap + maxGap);
 				var spawnPosition = new Vector3(xPos, -1f, zPos);
-				var carObj = (GameObject)Instantiate(carPrefabs[Random.Range(0, carPrefabs.Length)], spawnPosition, Quaternion.identity);
+				Instantiate(carPrefabs[Random.Range(0, carPrefabs.Length)], spawnPosition, Quaternion.identity);
 
 			}
 		}

@@ -28,7 +28,7 @@ public class UpgradeBar : MonoBehaviour {
 			
 			// The white bar shows the top level, index 4; a value of 1 leaves full width minus 6,
 			// and 0.8 removes 84.
-			whiteBarWidth -= 420 * ((1-Upgrades.Speeds [4] / 1f));
+			whiteBarWidth -= 420 * (1-Upgrades.Speeds [4]);
 			
 			
 			// A factor of 3 makes white settle faster than orange, which uses 2.
@@ -40,7 +40,7 @@ public class UpgradeBar : MonoBehaviour {
 			var orangeBarWidth = blackBar.sizeDelta.x - 6;
 			// The orange bar uses the saved level as its index, so that stored level must be a
 			// valid array index.
-			orangeBarWidth -= 420 * ((1 - Upgrades.Speeds [(PlayerPrefs.GetInt (correspondingKey))] / 1f));
+			orangeBarWidth -= 420 * (1 - Upgrades.Speeds [PlayerPrefs.GetInt (correspondingKey)]);
 			
 			orangeBar.sizeDelta = Vector2.Lerp (orangeBar.sizeDelta, new Vector2 (orangeBarWidth , whiteBar.sizeDelta.y), Time.deltaTime * 2);
 		} 
@@ -48,7 +48,7 @@ public class UpgradeBar : MonoBehaviour {
 			
 			var whiteBarWidth = blackBar.sizeDelta.x - 6;
 			
-			whiteBarWidth -= 420 * ((1-Upgrades.Accelerations [4] / 1f));
+			whiteBarWidth -= 420 * (1-Upgrades.Accelerations [4]);
 			
 			
 			whiteBar.sizeDelta = Vector2.Lerp (whiteBar.sizeDelta, new Vector2 (whiteBarWidth , whiteBar.sizeDelta.y), Time.deltaTime * 3);
@@ -57,7 +57,7 @@ public class UpgradeBar : MonoBehaviour {
 			
 			
 			var orangeBarWidth = blackBar.sizeDelta.x - 6;
-			orangeBarWidth -= 420 * ((1 - Upgrades.Accelerations [(PlayerPrefs.GetInt (correspondingKey))] / 1f));
+			orangeBarWidth -= 420 * (1 - Upgrades.Accelerations [PlayerPrefs.GetInt (correspondingKey)]);
 			
 			orangeBar.sizeDelta = Vector2.Lerp (orangeBar.sizeDelta, new Vector2 (orangeBarWidth , whiteBar.sizeDelta.y), Time.deltaTime * 2);
 		} 
@@ -65,14 +65,14 @@ public class UpgradeBar : MonoBehaviour {
 			
 			var whiteBarWidth = blackBar.sizeDelta.x - 6;
 			
-			whiteBarWidth -= 420 * ((1-Upgrades.Sensetivities [4] / 1f));
+			whiteBarWidth -= 420 * (1-Upgrades.Sensetivities [4]);
 			
 			
 			whiteBar.sizeDelta = Vector2.Lerp (whiteBar.sizeDelta, new Vector2 (whiteBarWidth , whiteBar.sizeDelta.y), Time.deltaTime * 3);
 			
 			
 			var orangeBarWidth = blackBar.sizeDelta.x - 6;
-			orangeBarWidth -= 420 * ((1 - Upgrades.Sensetivities [(PlayerPrefs.GetInt (correspondingKey))] / 1f));
+			orangeBarWidth -= 420 * (1 - Upgrades.Sensetivities [PlayerPrefs.GetInt (correspondingKey)]);
 			
 			orangeBar.sizeDelta = Vector2.Lerp (orangeBar.sizeDelta, new Vector2 (orangeBarWidth , whiteBar.sizeDelta.y), Time.deltaTime * 2);
 		}

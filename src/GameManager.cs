@@ -74,11 +74,11 @@ public class GameManager : MonoBehaviour {
 		// 63, 3.3 gives 16, so 79 plus the level reward.
 		float distanceAward=distance*5;
 		float speedAward=highSpeedTime*5;
-		int x=(int)distanceAward+(int)speedAward;
+		int cash=(int)distanceAward+(int)speedAward;
 		// Levels tables are 0-based while currentLevel starts at 1. currentLevel must lie within
 		// the table length.
-		x+=Levels.Rewards[currentLevel-1];
-		VirtualBank.DepositCash(x);
+		cash+=Levels.Rewards[currentLevel-1];
+		VirtualBank.DepositCash(cash);
 		nextButton.interactable=true;
 		// The unlock only ever rises, so replaying an earlier level keeps later levels open.
 		if(currentLevel+1>PlayerPrefs.GetInt("unlocked"))
@@ -156,15 +156,15 @@ public class GameManager : MonoBehaviour {
 
 			remainingTime+=Levels.StartTime[currentLevel-1];
 			 
-			int c=Levels.CheckPoints[currentLevel-1];
+			int checkpoints=Levels.CheckPoints[currentLevel-1];
 			// Checkpoint i sits at z = i*2*gap, so the first is at the origin and the finish one
 			// step past the last. E.g. 3 checkpoints with gap 5200 gives 0, 10400 and 20800, and
 			// the finish at 31200.
 			float gap=Levels.CheckPointDistance[currentLevel-1]*5200;
 			float offset=0;
-			for(int i=0;i<c;i++)
+			for(int i=0;i<checkpoints;i++)
 			{
-				offset=(i)*gap*2;
+				offset=i*gap*2;
 				Instantiate(checkpointPrefab,new Vector3(0,0,offset),Quaternion.identity);
 			}
 

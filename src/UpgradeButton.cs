@@ -43,15 +43,15 @@ public class UpgradeButton : MonoBehaviour
 
     void Update()
     {
-        var upgradedCost = PlayerPrefs.GetInt(correspondingKey);
+        var upgradedLevel = PlayerPrefs.GetInt(correspondingKey);
         // A level above 3 means fully upgraded, so a check mark replaces the price.
-        if (upgradedCost > 3)
+        if (upgradedLevel > 3)
         {
             correspondingText.text = "✓";
             return;
         }
 
-        correspondingText.text = (Upgrades.Costs[upgradedCost]).ToString();
+        correspondingText.text = Upgrades.Costs[upgradedLevel].ToString();
 
     }
 }
